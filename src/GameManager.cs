@@ -366,6 +366,7 @@ public class GameManager : MonoBehaviour
         Debug.Log(who);
 
         serifu.TextChange(num);
+        TextAction(serifu.SetTextAction());
         GetTextPosition();
 
         // Only the speaker is drawn in the show color; any other "who" leaves both colors as they
@@ -398,6 +399,7 @@ public class GameManager : MonoBehaviour
         GetTextPosition();
 
         serifu.TextChange(-1);
+        TextAction(serifu.SetTextAction());
 
         if (who == "Woman" && commons.chara_woman != null)
         {
@@ -483,8 +485,9 @@ public class GameManager : MonoBehaviour
     public void PreStagewarp(string _stagename)
     {
         screen.ScreenWarp(_stagename);
-        // Every warp refreshes the move buttons for the new screen.
+        // Every warp refreshes the move buttons and the location for the new screen.
         MoveLimit();
+        ScreenName();
     }
 
 
@@ -509,6 +512,8 @@ public class GameManager : MonoBehaviour
             screen.CenterMove();
             MoveLimit();
         }
+        ScreenName();
+        BgAction(screen.now_staget);
     }
 
     /// <summary>
@@ -993,7 +998,7 @@ public class GameManager : MonoBehaviour
                 break;
             case "Door_Bathroom":
                 PreStagewarp("Screen_08");
-                // This warp calls BgAction directly, because only ScreenFade calls it otherwise.
+                // This warp calls BgAction directly, as ScreenFade and ScreenMove do.
                 this.BgAction(8);
                 break;
             case "Up01_Drawer00":

@@ -156,6 +156,7 @@ public class ManagerSt06 : GameManager {
 
 		// 入力が正解の時
 		if (input_clear) {
+			input_clear = false;
 			clear_flg = true; 
 			UpscreenShow ("TextUp");
 			SerifuShow ("Clear");

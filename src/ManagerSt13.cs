@@ -88,6 +88,7 @@ public class ManagerSt13 : GameManager {
 
 		// 入力クリア時のテキスト終了時
 		if(input_clear){
+			input_clear = false;
 			clear_flg = true;
 			UpscreenClose();
 			UpscreenShow("TextUp","Upscreen");

@@ -5,6 +5,11 @@ using UnityEngine;
 /// </summary>
 public class PointManager : MonoBehaviour
 {
+	private void Start()
+	{
+		InitSetting();
+	}
+
 	public void InitSetting()
 	{
 		MovieAdCheck();
@@ -33,12 +38,13 @@ public class PointManager : MonoBehaviour
 	/// </summary>
 	public void Hint02_Point()
 	{
-		// Charges only while this stage's hint flag is not "on"; nothing here sets that flag.
+		// Charges only while this stage's hint flag is not "on"; the charge sets that flag.
 		if(PlayerPrefs.GetString("Hint_St" + GameManager.stage_num, "off") != "on")
 		{
 			if(PlayerPrefs.GetInt("Point", 0) >= 1)
 			{
 				Change(-1);
+				PlayerPrefs.SetString("Hint_St" + GameManager.stage_num, "on");
 			}
 		}
 	}
@@ -54,6 +60,7 @@ public class PointManager : MonoBehaviour
 			if(PlayerPrefs.GetInt("Point", 0) >= 2)
 			{
 				Change(-2);
+				PlayerPrefs.SetString("Answer_St" + GameManager.stage_num, "on");
 			}
 		}
 	}

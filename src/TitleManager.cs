@@ -91,14 +91,14 @@ public class TitleManager : MonoBehaviour {
 			yield return StartCoroutine ( fade.UIFadeOut ( 2.5f ) );
 			SceneManager.LoadScene ( "StageSelect" );
 			break;
-		// The opening path shows the bubble and waits one second before the 2.5 s fade. Its scene
-		// name is Stage01, not the opening scene.
+		// The opening path shows the bubble and waits one second before the 2.5 s fade, then loads
+		// the opening scene, which goes on to Stage01.
 		case "opening":
 			title_bubble.SetActive(true);
 			AudioController.Play("bubble");
 			yield return new WaitForSeconds(1f);
 			yield return StartCoroutine ( fade.UIFadeOut ( 2.5f ) );
-			SceneManager.LoadScene ( "Stage01" );
+			SceneManager.LoadScene ( "Opening" );
 			break;
 		}
 	}
