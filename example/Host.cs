@@ -283,8 +283,11 @@ public class Host
 		MethodInfo m = owner.GetType().GetMethods().First(x => x.Name == method && x.GetParameters().Count(p => !p.IsOptional) <= args.Length && x.GetParameters().Length >= args.Length);
 		ParameterInfo[] ps = m.GetParameters();
 		object[] values = ps.Select((p, i) => i < args.Length ? Parse(p.ParameterType, args.Skip(i).Take(p.ParameterType == typeof(Vector3) ? 3 : 1).ToArray()) : p.DefaultValue).ToArray();
-		object result = m.Invoke(owner, values);
-		if (result is IEnumerator e) owner.StartCoroutine(e);
+		try
+		{
+			if (m.Invoke(owner, values) is IEnumerator e) owner.StartCoroutine(e);
+		}
+		catch (TargetInvocationException e) { Engine.Error(e.InnerException); }
 	}
 
 	/// <summary>Frames of 1/30 s (a millisecond each, so that the server's answers keep up) until

@@ -1,0 +1,35 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Scenes built and played as the example host does it.</summary>
+public abstract class Play
+{
+	protected Play() { PlayerPrefs.DeleteAll(); }
+
+	/// <summary>A stage scene with its panels hidden, then the lines.</summary>
+	protected static Host Stage(int n, params string[] lines) => new Host("Stage" + n.ToString("00"))
+		.Run("set managers.ui.joint.obj.active false", "set managers.ui.clear.obj.active false", "set managers.ui.menu.obj.active false")
+		.Run(lines);
+
+	/// <summary>A stage played from its input in play/.</summary>
+	protected static Host Played(int n) => new Host("Stage" + n.ToString("00")).Run(File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "play", $"Stage{n:00}.txt")));
+
+	/// <summary>The clear panel shown, the clear saved and received by the server.</summary>
+	protected static void AssertCleared(Host h, int n)
+	{
+		GameManager gm = (GameManager)h.script;
+		Assert.True(gm.ui.joint.obj.activeSelf);
+		Assert.Equal("Stage Clear " + n.ToString("00"), gm.ui.joint.st_num.text);
+		Assert.Equal(1, PlayerPrefs.GetInt("StageNo" + n));
+		for (int i = 0; i < 200 && !Host.Server.clears.Contains(n); i++) Thread.Sleep(25);
+		Assert.Contains(n, Host.Server.clears);
+	}
+
+	protected static string Text(Host h) => ((GameManager)h.script).serifu.text_label.GetComponent<UILabel>().text;
+}

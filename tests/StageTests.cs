@@ -1,0 +1,6 @@
+using Xunit;
+
+public class StageTests : Play
+{
+	[Fact] public void S01() => AssertCleared(Played(1), 1);
+}
