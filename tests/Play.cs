@@ -17,13 +17,18 @@ public abstract class Play
 		.Run("set managers.ui.joint.obj.active false", "set managers.ui.clear.obj.active false", "set managers.ui.menu.obj.active false")
 		.Run(lines);
 
-	/// <summary>A stage played from its input in play/.</summary>
-	protected static Host Played(int n) => new Host("Stage" + n.ToString("00")).Run(File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "play", $"Stage{n:00}.txt")));
+	/// <summary>A stage played from its input in play/, up to the line that starts with `until`.</summary>
+	protected static Host Played(int n, string until = null, params string[] setup)
+	{
+		string[] lines = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "play", n == 2 ? "stage02.txt" : $"Stage{n:00}.txt"));
+		if (until != null) lines = lines.TakeWhile(l => !l.StartsWith(until)).ToArray();
+		return new Host("Stage" + n.ToString("00")).Run(setup).Run(lines);
+	}
 
 	/// <summary>The clear panel shown, the clear saved and received by the server.</summary>
 	protected static void AssertCleared(Host h, int n)
 	{
-		GameManager gm = (GameManager)h.script;
+		GameManager gm = Gm(h);
 		Assert.True(gm.ui.joint.obj.activeSelf);
 		Assert.Equal("Stage Clear " + n.ToString("00"), gm.ui.joint.st_num.text);
 		Assert.Equal(1, PlayerPrefs.GetInt("StageNo" + n));
@@ -31,5 +36,16 @@ public abstract class Play
 		Assert.Contains(n, Host.Server.clears);
 	}
 
-	protected static string Text(Host h) => ((GameManager)h.script).serifu.text_label.GetComponent<UILabel>().text;
+	protected static GameManager Gm(Host h) => (GameManager)h.script;
+
+	/// <summary>The dialogue line shown, or null.</summary>
+	protected static string Text(Host h)
+	{
+		UILabel label = Gm(h).serifu.text_label.GetComponent<UILabel>();
+		return Gm(h).serifu.text_frame.activeSelf && label.enabled ? label.text : null;
+	}
+
+	protected static T Find<T>() where T : Component => Engine.Behaviours().OfType<T>().First();
+
+	protected static bool Shown(string name) => GameObject.Find(name) != null;
 }
