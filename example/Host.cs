@@ -68,8 +68,10 @@ public class Host
 		Make("AdManager").AddComponent(typeof(AdManager));
 		string type = scene.StartsWith("Stage") && scene != "StageSelect" ? "ManagerSt" + scene.Substring(5)
 			: new Dictionary<string, string> { ["Title"] = "TitleManager", ["StageSelect"] = "SelectManager", ["Result"] = "ResultManager" }.GetValueOrDefault(scene, scene);
-		script = (MonoBehaviour)Make(type).AddComponent(FindType(type));
-		Fill(script, 0);
+		Type t = typeof(GameManager).Assembly.GetType(type);
+		script = t == null ? null : (MonoBehaviour)Make(type).AddComponent(t);
+		if (script == null) Engine.Print("no script for scene " + scene);
+		else Fill(script, 0);
 	}
 
 	static Type FindType(string name) => typeof(GameManager).Assembly.GetType(name) ?? throw new ArgumentException("no type " + name);
