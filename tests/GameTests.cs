@@ -64,11 +64,6 @@ public class GameTests : Play
 		Assert.Equal(0.5f, Gm(h).commons.chara_woman.color.g);
 		Assert.Equal(UIWidget.Pivot.TopLeft, Gm(h).serifu.text_label.GetComponent<UILabel>().pivot);
 	}
-}
-
-public class GameTests2 : Play
-{
-	static readonly string[] Intro1 = { "wait 4", "press SerifuChange", "press SerifuChange", "press SerifuChange", "press UpscreenBack", "press BackBtnAction" };
 
 	static string Slot(Host h, int i) => ((GameObject[])typeof(ItemManager).GetField("use_item", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Gm(h).item))[i].GetComponent<UISprite>() is UISprite s && s.enabled ? s.spriteName : null;
 
