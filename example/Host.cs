@@ -296,10 +296,10 @@ public class Host
 	/// that much time has passed, or a scene load builds the next scene: its set-up lines may follow.</summary>
 	public bool Wait(float seconds)
 	{
-		float end = Engine.time + seconds;
+		double end = Engine.time + seconds;
 		while (Engine.time < end - 0.0001f && Engine.nextScene == null)
 		{
-			Engine.Frame(Math.Min(1f / 30f, end - Engine.time));
+			Engine.Frame((float)Math.Min(1.0 / 30, end - Engine.time));
 			System.Threading.Thread.Sleep(1);
 		}
 		if (Engine.nextScene == null) return false;

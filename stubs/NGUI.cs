@@ -113,11 +113,14 @@ public class UICenterOnChild : MonoBehaviour { public void Recenter() { } }
 
 public class UIAnchor : MonoBehaviour { public Vector2 pixelOffset; }
 
+/// <summary>Plays while enabled (forward unless reversed) and turns itself off at the end.</summary>
 public abstract class UITweener : MonoBehaviour
 {
 	public float duration = 1;
 	protected float factor;
-	int direction;
+	int direction = 1;
+
+	protected UITweener() { enabled = false; }
 
 	public void PlayForward() { direction = 1; enabled = true; }
 	public void PlayReverse() { direction = -1; enabled = true; }
@@ -125,9 +128,9 @@ public abstract class UITweener : MonoBehaviour
 
 	void Update()
 	{
-		if (direction == 0) return;
 		factor = System.Math.Clamp(factor + direction * Time.deltaTime / System.Math.Max(duration, 0.0001f), 0, 1);
 		Apply();
+		if (factor == (direction < 0 ? 0 : 1)) enabled = false;
 	}
 
 	protected abstract void Apply();

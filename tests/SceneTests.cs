@@ -58,9 +58,14 @@ public class SceneTests : Play
 	[Fact]
 	public void R1()
 	{
-		Host h = new Host("Result").Run("set review_obj.active false", "set result_btn_obj.active false", "wait 7.9");
+		Host h = new Host("Result").Run("set review_obj.active false", "set result_btn_obj.active false", "set obj_plane.to 0 100 0", "set obj_stamp.to 2 2 2", "wait 1.9");
 		ResultManager r = Script<ResultManager>(h);
-		Assert.True(r.obj_plane.enabled && r.obj_stamp.enabled);
+		Assert.Equal(0, r.obj_plane.transform.localPosition.y);
+		h.Run("wait 1.2");
+		Assert.Equal(100, r.obj_plane.transform.localPosition.y);
+		Assert.Equal(1, r.obj_stamp.transform.localScale.x);
+		h.Run("wait 4.8");
+		Assert.Equal(2, r.obj_stamp.transform.localScale.x);
 		Assert.False(r.review_obj.activeSelf);
 		h.Run("wait 0.2");
 		Assert.True(r.review_obj.activeSelf);
