@@ -128,7 +128,6 @@ public class GameTests : Play
 	{
 		Host h = Played(1, "wait 2.5");
 		Collider2D button = Gm(h).ui.clear.btn_clear.GetComponent<Collider2D>();
-		button.enabled = false;
 		Assert.True(Gm(h).ui.clear.obj.activeSelf);
 		h.Run("wait 1.3");
 		Assert.False(button.enabled);

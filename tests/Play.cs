@@ -13,22 +13,31 @@ public abstract class Play
 	protected Play() { PlayerPrefs.DeleteAll(); }
 
 	/// <summary>A stage scene with its panels hidden, then the lines.</summary>
-	protected static Host Stage(int n, params string[] lines) => new Host("Stage" + n.ToString("00"))
+	protected static Host Stage(int n, params string[] lines) => Scene(n)
 		.Run("set managers.ui.joint.obj.active false", "set managers.ui.clear.obj.active false", "set managers.ui.menu.obj.active false")
 		.Run(lines);
+
+	/// <summary>A stage scene whose clear button is not clickable until the clear fade sets it.</summary>
+	static Host Scene(int n)
+	{
+		Host h = new Host("Stage" + n.ToString("00"));
+		Gm(h).managers.ui.clear.btn_clear.GetComponent<Collider2D>().enabled = false;
+		return h;
+	}
 
 	/// <summary>A stage played from its input in play/, up to the line that starts with `until`.</summary>
 	protected static Host Played(int n, string until = null, params string[] setup)
 	{
 		string[] lines = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "play", n == 2 ? "stage02.txt" : $"Stage{n:00}.txt"));
 		if (until != null) lines = lines.TakeWhile(l => !l.StartsWith(until)).ToArray();
-		return new Host("Stage" + n.ToString("00")).Run(setup).Run(lines);
+		return Scene(n).Run(setup).Run(lines);
 	}
 
 	/// <summary>The clear panel shown, the clear saved and received by the server.</summary>
 	protected static void AssertCleared(Host h, int n)
 	{
 		GameManager gm = Gm(h);
+		Assert.True(gm.ui.clear.btn_clear.GetComponent<Collider2D>().enabled);
 		Assert.True(gm.ui.joint.obj.activeSelf);
 		Assert.Equal("Stage Clear " + n.ToString("00"), gm.ui.joint.st_num.text);
 		Assert.Equal(1, PlayerPrefs.GetInt("StageNo" + n));

@@ -59,7 +59,13 @@ public class StageTests : Play
 		Assert.Equal(0, Gm(h).up_screen.state);
 	}
 
-	[Fact] public void S14() => AssertCleared(Played(14), 14);
+	[Fact]
+	public void S14()
+	{
+		Host h = Played(14);
+		AssertCleared(h, 14);
+		Assert.True(((ManagerSt14)h.script).st14_shelf_open.activeSelf);
+	}
 	[Fact] public void S15() => AssertCleared(Played(15), 15);
 	[Fact] public void S16() => AssertCleared(Played(16), 16);
 	[Fact] public void S17() => AssertCleared(Played(17), 17);
