@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Title screen controller: it sets up ads and the act package, plays the title music and fades
-/// into the stage select screen or into stage 1.
+/// into the stage select screen or into the opening, which goes on to stage 1.
 /// </summary>
 public class TitleManager : MonoBehaviour {
 	public ActPackage	actpackage;
