@@ -5,7 +5,7 @@ using UnityEngine;
 
 public class UIWidget : MonoBehaviour
 {
-	public enum Pivot { TopLeft, Top, TopRight, Left, Center, Right, BottomLeft, Bottom, BottomRight }
+	public enum Pivot { TopLeft, Top, Center }
 	public enum AspectRatioSource { Free, BasedOnWidth, BasedOnHeight }
 
 	public class AnchorPoint { public int absolute; }
@@ -55,7 +55,7 @@ public class UIWidget : MonoBehaviour
 
 public class UILabel : UIWidget
 {
-	public enum Overflow { ShrinkContent, ClampContent, ResizeFreely, ResizeHeight }
+	public enum Overflow { ShrinkContent, ResizeHeight }
 
 	public Overflow overflowMethod;
 	string value = "";
