@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -65,7 +64,7 @@ public class GameTests : Play
 		Assert.Equal(UIWidget.Pivot.TopLeft, Gm(h).serifu.text_label.GetComponent<UILabel>().pivot);
 	}
 
-	static string Slot(Host h, int i) => ((GameObject[])typeof(ItemManager).GetField("use_item", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Gm(h).item))[i].GetComponent<UISprite>() is UISprite s && s.enabled ? s.spriteName : null;
+	static string Slot(Host h, int i) => Field(Gm(h).item, "use_item")[i].GetComponent<UISprite>() is UISprite s && s.enabled ? s.spriteName : null;
 
 	[Fact]
 	public void G4()
@@ -75,7 +74,7 @@ public class GameTests : Play
 		Assert.Equal("Item7_up", Gm(h).item.state);
 		Assert.False(Shown("Item7"));
 		h.Run("press ItemManager.ItemUseLock true");
-		Assert.False(((GameObject[])typeof(ItemManager).GetField("use_item", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Gm(h).item))[3].GetComponent<Collider2D>().enabled);
+		Assert.False(Field(Gm(h).item, "use_item")[3].GetComponent<Collider2D>().enabled);
 		Assert.Equal("st02_item_calender", Slot(Stage(3, "wait 0.1"), 0));
 		h = Stage(5, "wait 0.1");
 		Assert.Equal("st04_item_book", Slot(h, 0));

@@ -56,5 +56,8 @@ public abstract class Play
 
 	protected static T Find<T>() where T : Component => Engine.Behaviours().OfType<T>().First();
 
+	/// <summary>A private array of game objects, such as ItemManager's item slots.</summary>
+	protected static GameObject[] Field(object o, string name) => (GameObject[])o.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(o);
+
 	protected static bool Shown(string name) => GameObject.Find(name) != null;
 }

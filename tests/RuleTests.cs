@@ -1,13 +1,10 @@
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 /// <summary>The rules, branches and error paths that the jobs rest on.</summary>
 public class RuleTests : Play
 {
-	static GameObject[] Field(object o, string name) => (GameObject[])o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
-
 	[Fact]
 	public void CalculatorErrors()
 	{
