@@ -144,6 +144,8 @@ public class Calculator : MonoBehaviour {
 		case 15:
 			// イコール
 			CalculatorAction();
+			// An operator pressed next goes on from the result.
+			mode = string.Empty;
 			break;
 		case 16:
 			// クリア

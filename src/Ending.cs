@@ -36,6 +36,7 @@ public class Ending : MonoBehaviour {
 	IEnumerator Ending_Event_01 ( ) {
 		yield return new WaitForSeconds(2f);
 		yield return StartCoroutine ( fade.UIFadeIn ( 1.5f ) );
+		fade.UIFadeOff ( );
 
 		yield return new WaitForSeconds(1f);
 		start_serifu.PlayForward();

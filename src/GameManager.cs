@@ -356,16 +356,16 @@ public class GameManager : MonoBehaviour
     /// <param name="num"></param>
     public void SerifuShow(string gimmic, int num = 0, string eve = "stage")
     {
-        // The event is selected before "who", "where" and position are read, because those come
-        // from the current event line.
+        // The event and its line num are set before "who", "where" and position are read, because
+        // those come from the current event line.
         serifu.text_close = false;
         serifu.SelectEvent(gimmic, eve);
+        serifu.TextChange(num);
 
         string who = serifu.TextCharacter("who");
         string where = serifu.TextCharacter("where");
         Debug.Log(who);
 
-        serifu.TextChange(num);
         TextAction(serifu.SetTextAction());
         GetTextPosition();
 
@@ -724,8 +724,8 @@ public class GameManager : MonoBehaviour
     public void UpscreenBack(bool itemclose = false)
     {
         if(item_get_flg) item_get_flg = false;
-        // With one layer left, going back closes everything instead of popping.
-        if (up_screen.state == 1)
+        // With one layer or none left, going back closes everything instead of popping.
+        if (up_screen.state <= 1)
         {
             UpscreenClose();
         }

@@ -213,8 +213,8 @@ public class SerifuManager : MonoBehaviour
 	/// <returns></returns>
 	public string SetTextAction()
     {
-        // Returns an empty string when the line has no event.
-        if(data.param[text_cnt].eve == string.Empty)
+        // Returns an empty string when no event was found or the line has no event.
+        if(not_event || data.param[text_cnt].eve == string.Empty)
         {
 			return string.Empty;
         }

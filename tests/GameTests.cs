@@ -41,6 +41,11 @@ public class GameTests : Play
 		Assert.Equal(0, up.state);
 		Assert.False(Gm(h).serifu.text_frame.activeSelf);
 		Assert.True(Gm(h).ui.tool.bottom.btn_move.activeSelf);
+
+		// Back from a text shown with no close-up open closes it.
+		h = Stage(2, "wait 4", "press UpscreenBack", "press BackBtnAction", "click St02_Calender", "press UpscreenBack");
+		Assert.False(Gm(h).serifu.text_frame.activeSelf || Gm(h).ui.tool.bottom.btn_close.activeSelf);
+		Assert.DoesNotContain(h.Output, l => l.StartsWith("exception"));
 	}
 
 	[Fact]

@@ -38,6 +38,8 @@ public class PartTests : Play
 		Keys(h, "16");
 		Assert.Equal("", Display(c));
 		Assert.True(c.calculator_key[1].GetComponent<Collider>().enabled);
+		Keys(h, "2 13 3 15 13 4 15");
+		Assert.Equal("24", Display(c));
 	}
 
 	[Fact]
@@ -84,6 +86,9 @@ public class PartTests : Play
 		h.Run("press UI.UIHintView.TextUpdate b");
 		Assert.Equal("short", v.Text);
 		Assert.Equal(UIWidget.Pivot.Center, ((UIScrollView)F("scrollview").GetValue(v)).contentPivot);
+
+		new Host("StageSelect").Run("add UI.UIHintView");
+		Find<UI.UIHintView>().Init("a");
 
 		(h, v) = With<UI.UIHintView>();
 		F("dlflag").SetValue(v, System.Enum.Parse(F("dlflag").FieldType, "OFF"));

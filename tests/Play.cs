@@ -43,6 +43,7 @@ public abstract class Play
 		Assert.Equal(1, PlayerPrefs.GetInt("StageNo" + n));
 		for (int i = 0; i < 200 && !Host.Server.clears.Contains(n); i++) Thread.Sleep(25);
 		Assert.Contains(n, Host.Server.clears);
+		Assert.DoesNotContain(h.Output, l => l.StartsWith("exception"));
 	}
 
 	protected static GameManager Gm(Host h) => (GameManager)h.script;

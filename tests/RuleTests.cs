@@ -43,6 +43,20 @@ public class RuleTests : Play
 	}
 
 	[Fact]
+	public void TextAfterBackFromStackedCloseUp()
+	{
+		// The shorter text after the picture's fourth line is read at its own first line.
+		Host h = Played(19, "click Up_Picture", "closeup Up_Picture Up_Grid").Run("click Up_Grid", "click Up_Picture", "click St19_Picture",
+			"press SerifuChange", "press SerifuChange", "press SerifuChange", "press UpscreenBack")
+			.Run("1 2 7 8 7 2 7 8 13 14 19 18 23".Split(' ').Select(n => "click St19_Pos_" + n).Append("wait 1.2").ToArray());
+		Assert.Equal("Clear", Text(h));
+
+		// A close-up with no text hands on no event: the intro's phone rings once.
+		h = Stage(10, "closeup Up_Cake Up_Dial", "wait 4", "press SerifuChange", "click Up_Cake", "click Up_Dial", "press UpscreenBack");
+		Assert.Single(h.Output, "sound phone");
+	}
+
+	[Fact]
 	public void Stage12And14WrongOrders()
 	{
 		Host h = Played(12, "press St12_PocketGameAction 1");

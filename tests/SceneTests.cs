@@ -82,6 +82,7 @@ public class SceneTests : Play
 	{
 		Host h = new Host("Ending").Run("set ending_serifu_frame.active false", "set result_menu_obj.active false", "wait 11.6");
 		Ending e = Script<Ending>(h);
+		Assert.False(e.fade.GetComponent<Collider2D>().enabled);
 		Assert.Equal("ending_serifu[0]", e.ending_serifu_label.text);
 		for (int i = 1; i <= 6; i++) h.Run("press SerifuNext");
 		Assert.Equal("ending_serifu[6]", e.ending_serifu_label.text);

@@ -11,8 +11,8 @@ namespace EscapeSystem
 		public static int GetActiveSceneID()
 		{
 			string name = SceneManager.GetActiveScene().name;
-			if (name.Contains("Stage")) return int.Parse(name.Substring(5));
-			return 0;
+			int id;
+			return name.StartsWith("Stage") && int.TryParse(name.Substring(5), out id) ? id : 0;
 		}
 	}
 }
