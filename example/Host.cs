@@ -48,8 +48,11 @@ public class Host
 			switch (w[0])
 			{
 				case "closeup": foreach (string n in w.Skip(1)) Make(n, GameObject.Find("UpScreen").transform); break;
+				case "child": foreach (string n in w.Skip(2)) Make(n, Find(w[1]).transform); break;
 				case "set": Set(w[1], w.Skip(2).ToArray()); break;
-				case "add": Fill(Make(w[1]).AddComponent(FindType(w[1])), 0); break;
+				case "add": Fill(Make(w[1]).AddComponent(FindType(w[1]) ?? throw new ArgumentException("no type " + w[1])), 0); break;
+				case "pref": Pref(w[1], w[2]); break;
+				case "hint": lock (server.hints) server.hints[w[1] + "/" + w[2]] = string.Join(' ', w.Skip(3)).Replace("\\n", "\n"); break;
 				default: Act(w); break;
 			}
 		}
@@ -74,7 +77,19 @@ public class Host
 		else Fill(script, 0);
 	}
 
-	static Type FindType(string name) => typeof(GameManager).Assembly.GetType(name) ?? throw new ArgumentException("no type " + name);
+	/// <summary>A type of the scripts or stand-ins, the engine's by its short name; null if none.</summary>
+	static Type FindType(string name) => typeof(GameManager).Assembly.GetType(name) ?? typeof(GameManager).Assembly.GetType("UnityEngine." + name);
+
+	/// <summary>The scene's component of that type, or null.</summary>
+	static MonoBehaviour Behaviour(string type) => FindType(type) is Type t ? Engine.Behaviours().FirstOrDefault(t.IsInstanceOfType) : null;
+
+	/// <summary>A saved preference: a whole number with SetInt, another number as a float, else a string.</summary>
+	static void Pref(string key, string value)
+	{
+		if (int.TryParse(value, out int i)) PlayerPrefs.SetInt(key, i);
+		else if (float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out float f)) PlayerPrefs.SetFloat(key, f);
+		else PlayerPrefs.SetString(key, value);
+	}
 
 	GameObject Make(string name, Transform parent = null)
 	{
@@ -145,9 +160,13 @@ public class Host
 
 	static object Named(object o, string name) { ((UnityEngine.Object)o).name = name; return o; }
 
-	/// <summary>An inspector value by field path: a.b[2].c, x.Length, obj.localPosition, obj.active;
-	/// a member of an array's elements is set on each.</summary>
-	void Set(string path, string[] value) => Assign(script, path.Split('.'), value);
+	/// <summary>An inspector value by field path: a.b[2].c, x.Length, obj.localPosition, obj.active,
+	/// obj.Collider.enabled; a member of an array's elements is set on each. TYPE:path is of another component.</summary>
+	void Set(string path, string[] value)
+	{
+		int colon = path.IndexOf(':');
+		Assign(colon < 0 ? script : Behaviour(path[..colon]), path[(colon + 1)..].Split('.'), value);
+	}
 
 	void Assign(object owner, string[] parts, string[] value)
 	{
@@ -166,7 +185,9 @@ public class Host
 		MemberInfo m = Member(owner.GetType(), part);
 		if (m == null && owner is GameObject o)
 		{
-			Assign(o.transform, parts, value);
+			Type component = FindType(part);
+			if (component == null) Assign(o.transform, parts, value);
+			else Assign(o.Components.FirstOrDefault(component.IsInstanceOfType) ?? Supply(o, component), parts[1..], value);
 			return;
 		}
 		Type type = m is FieldInfo f ? f.FieldType : ((PropertyInfo)m).PropertyType;
@@ -221,6 +242,12 @@ public class Host
 		if (type == typeof(Vector3)) return new Vector3(F(0), F(1), v.Length > 2 ? F(2) : 0);
 		if (type == typeof(Vector2)) return new Vector2(F(0), F(1));
 		if (type == typeof(Color)) return new Color(F(0), F(1), F(2), v.Length > 3 ? F(3) : 1);
+		if (type.IsArray)
+		{
+			Array a = Array.CreateInstance(type.GetElementType(), v.Length);
+			for (int i = 0; i < v.Length; i++) a.SetValue(Parse(type.GetElementType(), new[] { v[i] }), i);
+			return a;
+		}
 		if (type == typeof(string)) return string.Join(' ', v);
 		if (type == typeof(GameObject)) return Find(v[0]);
 		if (type.IsEnum) return Enum.Parse(type, v[0]);
@@ -265,6 +292,7 @@ public class Host
 				foreach (MonoBehaviour b in Engine.Behaviours()) Engine.Send(b, "OnApplicationPause", w[0] == "pause");
 				break;
 			case "wait": if (!Wait(float.Parse(w[1], CultureInfo.InvariantCulture))) Status(); return;
+			case "show": foreach (string n in w.Skip(1)) Show(n); return;
 			default: throw new ArgumentException("unknown input: " + string.Join(' ', w));
 		}
 		if (!Wait(1f / 30f)) Status();
@@ -273,23 +301,64 @@ public class Host
 	/// <summary>A UI button wired to a public method of the script or of another component.</summary>
 	void Press(string target, string[] args)
 	{
-		MonoBehaviour owner = script;
-		string method = target;
-		if (target.Contains('.'))
+		int dot = target.LastIndexOf('.');
+		MonoBehaviour owner = dot < 0 ? script : Behaviour(target[..dot]);
+		foreach (MethodInfo m in owner?.GetType().GetMethods().Where(x => x.Name == target[(dot + 1)..]) ?? Enumerable.Empty<MethodInfo>())
 		{
-			int dot = target.LastIndexOf('.');
-			Type type = FindType(target[..dot]);
-			owner = Engine.Behaviours().First(b => type.IsInstanceOfType(b));
-			method = target[(dot + 1)..];
+			object[] values = Arguments(m.GetParameters(), args);
+			if (values == null) continue;
+			try
+			{
+				if (m.Invoke(owner, values) is IEnumerator e) owner.StartCoroutine(e);
+			}
+			catch (TargetInvocationException e) { Engine.Error(e.InnerException); }
+			return;
 		}
-		MethodInfo m = owner.GetType().GetMethods().First(x => x.Name == method && x.GetParameters().Count(p => !p.IsOptional) <= args.Length && x.GetParameters().Length >= args.Length);
-		ParameterInfo[] ps = m.GetParameters();
-		object[] values = ps.Select((p, i) => i < args.Length ? Parse(p.ParameterType, args.Skip(i).Take(p.ParameterType == typeof(Vector3) ? 3 : 1).ToArray()) : p.DefaultValue).ToArray();
-		try
+		Engine.Print("no button for: " + string.Join(' ', args.Prepend(target)));
+	}
+
+	/// <summary>The words as the method's arguments: a Vector3 takes three, a Color four, an array the
+	/// rest; null where they do not fit.</summary>
+	object[] Arguments(ParameterInfo[] ps, string[] args)
+	{
+		object[] values = new object[ps.Length];
+		int next = 0;
+		for (int i = 0; i < ps.Length; i++)
 		{
-			if (m.Invoke(owner, values) is IEnumerator e) owner.StartCoroutine(e);
+			Type t = ps[i].ParameterType;
+			int n = t.IsArray ? args.Length - next : t == typeof(Vector3) ? 3 : t == typeof(Color) ? 4 : 1;
+			if (next + n > args.Length && !ps[i].IsOptional) return null;
+			try { values[i] = next + n > args.Length ? ps[i].DefaultValue : Parse(t, args[next..(next + n)]); }
+			catch (Exception e) when (e is FormatException || e is InvalidCastException || e is ArgumentException || e is OverflowException) { return null; }
+			next += n;
 		}
-		catch (TargetInvocationException e) { Engine.Error(e.InnerException); }
+		return next >= args.Length ? values : null;
+	}
+
+	/// <summary>One line of what the player sees of a scene object: shown or hidden, its place and its parts.</summary>
+	static void Show(string name)
+	{
+		GameObject o = Engine.objects.FirstOrDefault(x => x.name == name && x.activeInHierarchy) ?? Engine.objects.FirstOrDefault(x => x.name == name);
+		if (o == null)
+		{
+			Engine.Print($"show {name}: none");
+			return;
+		}
+		static string On(bool on) => on ? "on" : "off";
+		static string Widget(UIWidget w) => $"{w.GetType().Name} {On(w.enabled)} {w.color} height {w.height} anchors {w.leftAnchor.absolute} {w.rightAnchor.absolute} {w.topAnchor.absolute} {w.bottomAnchor.absolute}";
+		IEnumerable<string> parts = o.Components.Select(c => c switch
+		{
+			UILabel l => $"{Widget(l)} text \"{l.text}\"",
+			UISprite s => $"{Widget(s)} sprite {s.spriteName}",
+			UIWidget w => Widget(w),
+			SpriteRenderer r => $"SpriteRenderer {On(r.enabled)} sprite {r.sprite?.name} {r.color} queue {r.material.renderQueue}",
+			Renderer r => $"Renderer {On(r.enabled)} queue {r.material.renderQueue}",
+			UIAnchor a => $"UIAnchor offset {a.pixelOffset}",
+			UIScrollView v => $"UIScrollView pivot {v.contentPivot}",
+			Collider or Collider2D or UITweener or UICenterOnChild => $"{c.GetType().Name} {On(((Behaviour)c).enabled)}",
+			_ => null
+		}).Where(p => p != null);
+		Engine.Print(string.Join(" | ", parts.Prepend($"pos {o.transform.position}").Prepend($"show {name}: {(o.activeInHierarchy ? "shown" : "hidden")}")));
 	}
 
 	/// <summary>Frames of 1/30 s (a millisecond each, so that the server's answers keep up) until

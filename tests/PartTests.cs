@@ -70,13 +70,10 @@ public class PartTests : Play
 	[Fact]
 	public void H1()
 	{
-		Host h = new Host("Stage03").Run("add UI.UIHintView", "wait 0.1");
-		Host.Server.hints["3/a"] = string.Join("\n", Enumerable.Repeat("a long hint line", 12));
-		Host.Server.hints["3/b"] = "short";
+		Host h = new Host("Stage03").Run("hint 3 a " + string.Join("\\n", Enumerable.Repeat("a long hint line", 12)), "hint 3 b short", "add UI.UIHintView", "wait 0.1", "press UI.UIHintView.Init a b");
 		UI.UIHintView v = Find<UI.UIHintView>();
 		FieldInfo F(string name) => typeof(UI.UIHintView).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic);
 		EscapeSystem.HintTextDL dl = (EscapeSystem.HintTextDL)F("hinttextdl").GetValue(v);
-		v.Init("a", "b");
 		Assert.False(v.IsActive);
 		for (int i = 0; i < 200 && dl.GetData("b") == ""; i++) { h.Run("wait 0.05"); Thread.Sleep(10); }
 		h.Run("press UI.UIHintView.TextUpdate a");
@@ -87,13 +84,11 @@ public class PartTests : Play
 		Assert.Equal("short", v.Text);
 		Assert.Equal(UIWidget.Pivot.Center, ((UIScrollView)F("scrollview").GetValue(v)).contentPivot);
 
-		new Host("StageSelect").Run("add UI.UIHintView");
-		Find<UI.UIHintView>().Init("a");
+		h = new Host("StageSelect").Run("add UI.UIHintView", "press UI.UIHintView.Init a");
+		Assert.DoesNotContain(h.Output, l => l.StartsWith("exception"));
 
 		(h, v) = With<UI.UIHintView>();
-		F("dlflag").SetValue(v, System.Enum.Parse(F("dlflag").FieldType, "OFF"));
-		v.Init("a");
-		h.Run("press UI.UIHintView.TextUpdate a");
+		h.Run("set UI.UIHintView:dlflag OFF", "press UI.UIHintView.Init a", "press UI.UIHintView.TextUpdate a");
 		Assert.True(v.IsActive);
 		Assert.True(((UIButton)F("editor_button").GetValue(v)).gameObject.activeSelf);
 	}
@@ -149,13 +144,7 @@ public class PartTests : Play
 
 		RenderFrontThanNGUI r;
 		(h, r) = With<RenderFrontThanNGUI>();
-		for (int i = 0; i < 2; i++)
-		{
-			GameObject child = new GameObject("child" + i);
-			child.transform.SetParent(r.transform);
-			child.AddComponent(typeof(Renderer));
-		}
-		h.Run("wait 0.1");
+		h.Run("child RenderFrontThanNGUI child0 child1", "wait 0.1");
 		Assert.Equal(new[] { 4000, 4000, 4000 }, new[] { r.GetComponent<Renderer>(), r.transform.GetChild(0).GetComponent<Renderer>(), r.transform.GetChild(1).GetComponent<Renderer>() }.Select(x => x.material.renderQueue));
 	}
 }
