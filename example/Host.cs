@@ -258,12 +258,14 @@ public class Host
 	/// objects after their fields, so a match in another case is that object under its scene name.</summary>
 	public GameObject Find(string name)
 	{
-		GameObject o = Engine.objects.FirstOrDefault(x => x.name == name && x.activeInHierarchy) ?? Engine.objects.FirstOrDefault(x => x.name == name)
-			?? Engine.objects.FirstOrDefault(x => made.Contains(x) && string.Equals(x.name, name, StringComparison.OrdinalIgnoreCase));
+		GameObject o = Existing(name) ?? Engine.objects.FirstOrDefault(x => made.Contains(x) && string.Equals(x.name, name, StringComparison.OrdinalIgnoreCase));
 		if (o == null) return Make(name);
 		o.name = name;
 		return o;
 	}
+
+	/// <summary>The scene object of that name, a shown one first, or null.</summary>
+	static GameObject Existing(string name) => Engine.objects.FirstOrDefault(x => x.name == name && x.activeInHierarchy) ?? Engine.objects.FirstOrDefault(x => x.name == name);
 
 	void Act(string[] w)
 	{
@@ -338,7 +340,7 @@ public class Host
 	/// <summary>One line of what the player sees of a scene object: shown or hidden, its place and its parts.</summary>
 	static void Show(string name)
 	{
-		GameObject o = Engine.objects.FirstOrDefault(x => x.name == name && x.activeInHierarchy) ?? Engine.objects.FirstOrDefault(x => x.name == name);
+		GameObject o = Existing(name);
 		if (o == null)
 		{
 			Engine.Print($"show {name}: none");
