@@ -92,10 +92,12 @@ public class Calculator : MonoBehaviour {
 		case 11:
 			// 足し算
 			// 計算
-			if(mode != string.Empty){
-				// Pressing an operator while one is already pending works out the pending result
-				// first, so 2 + 3 × gives 5 before the multiply starts.
+			if(mode != string.Empty && temp_value != string.Empty){
+				// Pressing an operator after a pending operator and its second number works out the
+				// pending result first, so 2 + 3 × gives 5 before the multiply starts.
 				CalculatorAction();
+				// An error keeps its locked keys.
+				if(calculator_error.activeSelf) break;
 			}
 			mode = "add";
 			// キーを全て押せる状態に変更
@@ -107,8 +109,9 @@ public class Calculator : MonoBehaviour {
 			break;
 		case 12:
 			// 引き算
-			if(mode != string.Empty){
+			if(mode != string.Empty && temp_value != string.Empty){
 				CalculatorAction();
+				if(calculator_error.activeSelf) break;
 			}
 			mode = "sub";
 			// キーを全て押せる状態に変更
@@ -119,8 +122,9 @@ public class Calculator : MonoBehaviour {
 			break;
 		case 13:
 			// 掛け算
-			if(mode != string.Empty){
+			if(mode != string.Empty && temp_value != string.Empty){
 				CalculatorAction();
+				if(calculator_error.activeSelf) break;
 			}
 			mode = "multi";
 			// キーを全て押せる状態に変更
@@ -131,8 +135,9 @@ public class Calculator : MonoBehaviour {
 			break;
 		case 14:
 			// 割り算
-			if(mode != string.Empty){
+			if(mode != string.Empty && temp_value != string.Empty){
 				CalculatorAction();
+				if(calculator_error.activeSelf) break;
 			}
 			mode = "div";
 			// キーを全て押せる状態に変更
@@ -185,7 +190,7 @@ public class Calculator : MonoBehaviour {
 			}
 			break;
 		case "multi":
-			string result_multi = string.Empty + (temp * temp_2);
+			string result_multi = string.Empty + ((long)temp * temp_2);
 			if(result_multi.Length <= digit){
 				value_now = result_multi;
 			}else{

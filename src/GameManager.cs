@@ -370,15 +370,15 @@ public class GameManager : MonoBehaviour
         GetTextPosition();
 
         // Only the speaker is drawn in the show color; any other "who" leaves both colors as they
-        // were. Both renderers are needed, since only the speaker's one is null-checked.
+        // were. A stage may set only one of the renderers.
         if (who == "Woman" && commons.chara_woman != null)
         {
             commons.chara_woman.color = commons.chara_show;
-            commons.chara_nurse.color = commons.chara_hide;
+            if (commons.chara_nurse != null) commons.chara_nurse.color = commons.chara_hide;
         }
         else if (who == "Nurse" && commons.chara_nurse != null)
         {
-            commons.chara_woman.color = commons.chara_hide;
+            if (commons.chara_woman != null) commons.chara_woman.color = commons.chara_hide;
             commons.chara_nurse.color = commons.chara_show;
         }
 
@@ -404,11 +404,11 @@ public class GameManager : MonoBehaviour
         if (who == "Woman" && commons.chara_woman != null)
         {
             commons.chara_woman.color = commons.chara_show;
-            commons.chara_nurse.color = commons.chara_hide;
+            if (commons.chara_nurse != null) commons.chara_nurse.color = commons.chara_hide;
         }
         else if (who == "Nurse" && commons.chara_nurse != null)
         {
-            commons.chara_woman.color = commons.chara_hide;
+            if (commons.chara_woman != null) commons.chara_woman.color = commons.chara_hide;
             commons.chara_nurse.color = commons.chara_show;
         }
         ToggleBtnText();

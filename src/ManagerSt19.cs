@@ -170,55 +170,55 @@ public class ManagerSt19 : GameManager
 				case 1:
 				if (e != 2)
 				{
-					return;
+					d = 0;
 				}
 				break;
 				case 2:
 				if (e != 7)
 				{
-					return;
+					d = 0;
 				}
 				break;
 				case 6:
 				if (e != 7 && e != 11)
 				{
-					return;
+					d = 0;
 				}
 				break;
 				case 7:
 				if (e != 6)
 				{
-					return;
+					d = 0;
 				}
 				break;
 				case 11:
 				if (e != 6 && e != 12)
 				{
-					return;
+					d = 0;
 				}
 				break;
 				case 12:
 				if (e != 11 && e != 17)
 				{
-					return;
+					d = 0;
 				}
 				break;
 				case 17:
 				if (e != 12 && e != 18)
 				{
-					return;
+					d = 0;
 				}
 				break;
 				case 18:
 				if (e != 17 && e != 23)
 				{
-					return;
+					d = 0;
 				}
 				break;
 				case 23:
 				if (e != 18)
 				{
-					return;
+					d = 0;
 				}
 				break;
 			}

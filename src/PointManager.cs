@@ -24,7 +24,7 @@ public class PointManager : MonoBehaviour
 	public void Change(int val)
 	{
 		//　現在のポイントを取得
-		int now_point = PlayerPrefs.GetInt("Point", 1);
+		int now_point = PlayerPrefs.GetInt("Point", 0);
 
 		// ポイントの追加
 		now_point += val;

@@ -60,8 +60,12 @@ public class GameTests : Play
 		Assert.Equal("Cmn00_Shelf", Gm(h).up_screen.now_up);
 		h.Run("press SerifuChange", "press SerifuChange");
 		Assert.True(b.btn_close.activeSelf && !b.btn_tap.activeSelf);
+		// A stage with only the woman's renderer.
+		Gm(h).commons.chara_nurse = null;
 		h.Run("press UpscreenBack", "press BackBtnAction", "click Cmn00_Vase");
 		Assert.Equal(UIWidget.Pivot.Center, Gm(h).serifu.text_label.GetComponent<UILabel>().pivot);
+		Assert.True(Gm(h).ui.tool.bottom.btn_gimmic.activeSelf);
+		Assert.DoesNotContain(h.Output, l => l.StartsWith("exception"));
 
 		h = Played(17, "click St17_Car", "set commons.chara_show 1 1 1 1", "set commons.chara_hide 0.5 0.5 0.5 1");
 		Assert.Equal(1f, Gm(h).commons.chara_nurse.color.g);

@@ -40,6 +40,9 @@ public class PartTests : Play
 		Assert.True(c.calculator_key[1].GetComponent<Collider>().enabled);
 		Keys(h, "2 13 3 15 13 4 15");
 		Assert.Equal("24", Display(c));
+		// A second operator with no number between replaces the first.
+		Keys(h, "16 6 13 11 2 15");
+		Assert.Equal("8", Display(c));
 	}
 
 	[Fact]

@@ -11,7 +11,7 @@ public class RuleTests : Play
 		Host h = new Host("Title").Run("add Calculator");
 		Calculator c = Find<Calculator>();
 		c.calculator_num = c.calculator_num.Take(4).ToArray();
-		foreach (string keys in new[] { "3 12 5 15", "7 14 2 15", "5 14 0 15", "9 9 13 9 9 9 15" })
+		foreach (string keys in new[] { "3 12 5 15", "7 14 2 15", "5 14 0 15", "9 9 13 9 9 9 15", "5 14 0 14" })
 		{
 			PartTests.Keys(h, keys);
 			Assert.True(c.calculator_error.activeSelf, keys);
