@@ -363,7 +363,6 @@ public class GameManager : MonoBehaviour
         serifu.TextChange(num);
 
         string who = serifu.TextCharacter("who");
-        string where = serifu.TextCharacter("where");
         Debug.Log(who);
 
         TextAction(serifu.SetTextAction());
@@ -395,7 +394,6 @@ public class GameManager : MonoBehaviour
         // TextChange gets -1 here instead of an index.
         serifu.text_cnt++;
         string who = serifu.TextCharacter("who");
-        string where = serifu.TextCharacter("where");
         GetTextPosition();
 
         serifu.TextChange(-1);
@@ -1073,7 +1071,6 @@ public class GameManager : MonoBehaviour
     /// </summary>
     public virtual void BgAction(int num)
     {
-        int bgnum = num;
     }
 
     #endregion
