@@ -54,12 +54,10 @@ public class ManagerSt16 : GameManager {
 			point_mark = (int)(z/3.6f);
 			
 			int num10 = (point_mark/10)%10;
-			// The names are off by one place: num10 is the tens digit and num100 the ones digit;
-			// for 84 they are 8 and 4.
-			int num100 = (point_mark/1)%10;
+			int num1 = (point_mark/1)%10;
 			
 			st16_num[0].ChangeNum(num10);
-			st16_num[1].ChangeNum(num100);
+			st16_num[1].ChangeNum(num1);
 			
 			// The knob must stay on 84 for more than one second in a row; moving off it resets the
 			// timer.
