@@ -40,7 +40,7 @@ public class ScreenManager : MonoBehaviour
 
 
 	// スクリーンの名前を取得するのに使う辞書
-	static Dictionary<string, int> me;
+	static Dictionary<string, int> screen_dic;
 	#endregion
 
 
