@@ -156,96 +156,96 @@ public class ManagerSt19 : GameManager
     private void St19Cat02_Move(int num)
     {
         // Marker 2 moves by the same step as marker 1. For example, moving marker 1 from 7 to 8
-        // gives d = 1, which carries marker 2 from 6 to 7.
-        var d = num - st19_cat_01;
-        var e = st19_cat_02 + d;
+        // gives step = 1, which carries marker 2 from 6 to 7.
+        var step = num - st19_cat_01;
+        var next = st19_cat_02 + step;
         st19_cat_01 = num;
         // Marker 2 may stand only on these cells. The switch below further limits which neighbour
         // it may move to. A blocked move leaves marker 2 in place, but marker 1's position is
         // still recorded.
-        if (e == 1 || e == 2 || e == 6 || e == 7 || e == 11 || e == 12 || e == 17 || e == 18 || e == 23)
+        if (next == 1 || next == 2 || next == 6 || next == 7 || next == 11 || next == 12 || next == 17 || next == 18 || next == 23)
         {
 	        switch (st19_cat_02)
 	        {
 				case 1:
-				if (e != 2)
+				if (next != 2)
 				{
-					d = 0;
+					step = 0;
 				}
 				break;
 				case 2:
-				if (e != 7)
+				if (next != 7)
 				{
-					d = 0;
+					step = 0;
 				}
 				break;
 				case 6:
-				if (e != 7 && e != 11)
+				if (next != 7 && next != 11)
 				{
-					d = 0;
+					step = 0;
 				}
 				break;
 				case 7:
-				if (e != 6)
+				if (next != 6)
 				{
-					d = 0;
+					step = 0;
 				}
 				break;
 				case 11:
-				if (e != 6 && e != 12)
+				if (next != 6 && next != 12)
 				{
-					d = 0;
+					step = 0;
 				}
 				break;
 				case 12:
-				if (e != 11 && e != 17)
+				if (next != 11 && next != 17)
 				{
-					d = 0;
+					step = 0;
 				}
 				break;
 				case 17:
-				if (e != 12 && e != 18)
+				if (next != 12 && next != 18)
 				{
-					d = 0;
+					step = 0;
 				}
 				break;
 				case 18:
-				if (e != 17 && e != 23)
+				if (next != 17 && next != 23)
 				{
-					d = 0;
+					step = 0;
 				}
 				break;
 				case 23:
-				if (e != 18)
+				if (next != 18)
 				{
-					d = 0;
+					step = 0;
 				}
 				break;
 			}
-			if (d == 1)
+			if (step == 1)
 			{
-				Vector3 a = st19_mark_02.transform.localPosition;
+				Vector3 pos = st19_mark_02.transform.localPosition;
 				// A grid step is 0.32 local units. +5 cells moves up in y here.
-				st19_mark_02.transform.localPosition = new Vector3(a.x + 0.32f, a.y, a.z);
-				st19_cat_02 = e;
+				st19_mark_02.transform.localPosition = new Vector3(pos.x + 0.32f, pos.y, pos.z);
+				st19_cat_02 = next;
 			}
-			else if (d == -1)
+			else if (step == -1)
 			{
-				Vector3 a = st19_mark_02.transform.localPosition;
-				st19_mark_02.transform.localPosition = new Vector3(a.x - 0.32f, a.y, a.z);
-				st19_cat_02 = e;
+				Vector3 pos = st19_mark_02.transform.localPosition;
+				st19_mark_02.transform.localPosition = new Vector3(pos.x - 0.32f, pos.y, pos.z);
+				st19_cat_02 = next;
 			}
-			else if (d == 5)
+			else if (step == 5)
 			{
-				Vector3 a = st19_mark_02.transform.localPosition;
-				st19_mark_02.transform.localPosition = new Vector3(a.x, a.y + 0.32f, a.z);
-				st19_cat_02 = e;
+				Vector3 pos = st19_mark_02.transform.localPosition;
+				st19_mark_02.transform.localPosition = new Vector3(pos.x, pos.y + 0.32f, pos.z);
+				st19_cat_02 = next;
 			}
-			else if (d == -5)
+			else if (step == -5)
 			{
-				Vector3 a = st19_mark_02.transform.localPosition;
-				st19_mark_02.transform.localPosition = new Vector3(a.x, a.y - 0.32f, a.z);
-				st19_cat_02 = e;
+				Vector3 pos = st19_mark_02.transform.localPosition;
+				st19_mark_02.transform.localPosition = new Vector3(pos.x, pos.y - 0.32f, pos.z);
+				st19_cat_02 = next;
 			}
 		}
 		// The check runs even when marker 2 is blocked, since marker 1 alone may have just reached
